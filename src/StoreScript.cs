@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component. It adds no behaviour to its object.
+/// </summary>
+public class StoreScript : MonoBehaviour {
+
+}
