@@ -235,8 +235,12 @@ public class LevelsArchitecture : MonoBehaviour
 	public void ResetVehicle ()
 	{
 		 
-		// Always resets the jeep, whichever vehicle is driven.
-		jeep.GetComponent<RCC_CarControllerV3>().ResetCar();
+		// Resets the vehicle being driven: whichever of the three is active.
+		foreach (GameObject vehicle in new[] { Truck, ArmyBus, jeep }) {
+			if (vehicle.activeSelf) {
+				vehicle.GetComponent<RCC_CarControllerV3>().ResetCar();
+			}
+		}
 	}
 
 

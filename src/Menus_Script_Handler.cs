@@ -161,12 +161,12 @@ public class Menus_Script_Handler : MonoBehaviour, IGSSInAppPurchases
     public void RemoveAdsButtonPressed()
     {
         soundManagerGamePlayhandler.playButtonClickedSound();
-        handlerIAPItem("com.elritro.offroad.police.us.army.transport.removeads");
+        handlerIAPItem("com.elritro.offroad.us.army.transport.removeads");
     }
     public void UnlockAllButtonPressed()
     {
         soundManagerGamePlayhandler.playButtonClickedSound();
-        handlerIAPItem("com.elritro.offroad.police.us.army.transport.unlockall");
+        handlerIAPItem("com.elritro.offroad.us.army.transport.unlockall");
 
     }
 

@@ -28,6 +28,7 @@ public class SideBarColorChange : MonoBehaviour {
 			else{
 				mats = rend.materials;
 				mats[4] = colors[0];
+				rend.materials =mats;
 			}
 		}
 	}

@@ -34,13 +34,14 @@ public class TrafficMovementHandler : MonoBehaviour
 	}
 	void OnTriggerExit(Collider col)
 	{
-		// Resumes the path and plays the animations on children 0 to 2 again.
+		// Resumes the path and plays the animations on children 0 to 3 again.
 		if(col.gameObject.tag == "Player")
 		{			
 			gameObject.GetComponent<splineMove>().Resume();
 			gameObject.transform.GetChild (0).transform.GetChild (0).gameObject.GetComponent<Animation> ().Play ();
 			gameObject.transform.GetChild (0).transform.GetChild (1).gameObject.GetComponent<Animation> ().Play ();
 			gameObject.transform.GetChild (0).transform.GetChild (2).gameObject.GetComponent<Animation> ().Play ();
+			gameObject.transform.GetChild (0).transform.GetChild (3).gameObject.GetComponent<Animation> ().Play ();
 		}
 	}
 }

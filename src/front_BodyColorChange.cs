@@ -26,6 +26,7 @@ public class front_BodyColorChange : MonoBehaviour {
 			else{
 				mats = rend.materials;
 				mats[1] = colors[0];
+				rend.materials =mats;
 			}
 		}
 	}
