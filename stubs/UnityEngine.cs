@@ -160,10 +160,13 @@ namespace UnityEngine
             Input.down = pressed;
             pressed = null;
             List<MonoBehaviour> live = objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
-            foreach (MonoBehaviour b in live.Where(b => b.live && !b.started).ToList())
+            foreach (MonoBehaviour b in live)
             {
-                b.started = true;
-                Call(b, "Start");
+                if (b.live && !b.started)
+                {
+                    b.started = true;
+                    Call(b, "Start");
+                }
             }
             foreach (var pair in touching.ToList())
             {

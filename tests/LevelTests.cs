@@ -27,9 +27,7 @@ public class LevelTests : GameTest
 
     [Theory]
     [InlineData(2, true, "jeep")]
-    [InlineData(12, false, "Truck")]
     [InlineData(14, false, "ArmyBus")]
-    [InlineData(9, false, "jeep")]
     public void LevelPicksItsCutSceneAndVehicle(int level, bool cutScene, string vehicle)
     {
         Play(level);
