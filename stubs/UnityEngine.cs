@@ -151,12 +151,7 @@ namespace UnityEngine
         {
             frame++;
             Time.deltaTime = step * Time.timeScale;
-            if (pending != null)
-            {
-                string scene = pending;
-                pending = null;
-                Load(scene);
-            }
+            if (pending != null) Load(pending);
             Input.down = pressed;
             pressed = null;
             List<MonoBehaviour> live = objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();

@@ -20,8 +20,7 @@ public abstract class GameTest
         PlayerPrefs.DeleteAll();
         GameConstants.GameJustStarted = true;
         Scenes.Register();
-        Engine.Load("Main_Menu");
-        Engine.Frame();
+        Restart();
     }
 
     protected string Output() => output.ToString();
