@@ -28,9 +28,8 @@ public class LevelTimer_System : MonoBehaviour {
 	directionalLight.GetComponent<Light>().intensity -= factor_ForIntensity;
 	}
 			directionalLight.transform.Rotate(Time.deltaTime/dividingFactor,0,0);
-	// Exact float equality on eulerAngles.x, so the dimming switch may never trip if a frame steps
-	// past 90.
-	if(directionalLight.transform.eulerAngles.x == 90){
+	// Within one frame's turn of 90, as eulerAngles.x folds back below 90 once the sun passes it.
+	if(directionalLight.transform.eulerAngles.x >= 90 - Time.deltaTime/dividingFactor){
 	toggle_sunlight = true;
 	}
 	}

@@ -149,13 +149,14 @@ public class LevelsArchitecture : MonoBehaviour
 		HeliArrow.GetComponent<LookAtTargetController> ().Target = ParkingObjects [Counter].transform;
 		Counter++;
 
-		// These levels just reveal the next spot with no vehicle handover.
+		// These levels just reveal the next spot with no vehicle handover; the truck driven on 6
+		// and 12 drives on.
 		if(PlayerPrefs.GetInt("Selected_level",1)==2 || PlayerPrefs.GetInt("Selected_level",1)==4 ||
 			PlayerPrefs.GetInt("Selected_level",1)==6 || PlayerPrefs.GetInt("Selected_level",1)==8 ||
 			PlayerPrefs.GetInt("Selected_level",1)==12 || PlayerPrefs.GetInt("Selected_level",1)==15
 			|| PlayerPrefs.GetInt("Selected_level",1)==9)
 		{
-
+			Truck.GetComponent<Rigidbody> ().isKinematic = false;
 		}
 		else
 		{

@@ -315,9 +315,10 @@ namespace UnityEngine
         Vector3 angles;
         public Vector3 position;
 
+        /// <summary>Like Unity, a pitch between 90 and 270 reads back folded, with yaw and roll turned by 180.</summary>
         public Vector3 eulerAngles
         {
-            get => angles;
+            get => angles.x > 90 && angles.x < 270 ? new Vector3(180 - angles.x, Wrap(angles.y + 180), Wrap(angles.z + 180)) : angles;
             set => angles = new Vector3(Wrap(value.x), Wrap(value.y), Wrap(value.z));
         }
 

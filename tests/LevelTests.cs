@@ -135,14 +135,16 @@ public class LevelTests : GameTest
         }
     }
 
-    [Fact]
-    public void NonLastSpotOnAPlainLevelOnlyRevealsTheNext()
+    [Theory]
+    [InlineData(9, "jeep", "Truck")]
+    [InlineData(6, "Truck", "jeep")]
+    public void NonLastSpotOnAPlainLevelOnlyRevealsTheNext(int level, string driven, string other)
     {
-        Play(9);
+        Play(level);
         Get<LevelsArchitecture>("LevelsArchitecture").Parking_Done(false);
         Do("wait 5");
-        Assert.True(Active("Parking2") && Active("jeep"));
-        Assert.False(Active("inGameMessage") || Active("HelicopterData") || Active("Truck"));
+        Assert.True(Active("Parking2") && Active(driven) && !Get<Rigidbody>(driven).isKinematic);
+        Assert.False(Active("inGameMessage") || Active("HelicopterData") || Active(other));
     }
 
     [Fact]
@@ -219,6 +221,10 @@ public class LevelTests : GameTest
         Assert.Equal(1, Get<Light>("Sun").intensity);
         Do("wait 1");
         Assert.True(sun.eulerAngles.x > 0 && Get<Light>("Sun").intensity > 1);
+        Do("wait 46");
+        float peak = Get<Light>("Sun").intensity;
+        Do("wait 1");
+        Assert.True(Get<Light>("Sun").intensity < peak);
     }
 
     [Theory]
