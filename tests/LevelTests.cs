@@ -222,9 +222,9 @@ public class LevelTests : GameTest
         Do("wait 1");
         Assert.True(sun.eulerAngles.x > 0 && Get<Light>("Sun").intensity > 1);
         Do("wait 46");
-        float peak = Get<Light>("Sun").intensity;
+        float pastPeak = Get<Light>("Sun").intensity;
         Do("wait 1");
-        Assert.True(Get<Light>("Sun").intensity < peak);
+        Assert.True(Get<Light>("Sun").intensity < pastPeak);
     }
 
     [Theory]
