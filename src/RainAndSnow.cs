@@ -27,7 +27,7 @@ public class RainAndSnow : MonoBehaviour {
 	{
 		DirectionalLightDay.SetActive (false);
 		DirectionalLightRainandSnow.SetActive (true);
-		RenderSettings.ambientLight = new Color32(176, 170, 155, 255);;
+		RenderSettings.ambientLight = new Color32(176, 170, 155, 255);
 		RenderSettings.skybox = rainAndSnowSkybox;
 		if(isRain)
 		{

@@ -11,7 +11,6 @@ public class TimeScript : MonoBehaviour
 	public float TimerVal;
 	float minutes;
 	float seconds;
-	float temp;
 	public bool mm_ss;
 	public bool Stop;
 	// Use this for initialization
@@ -39,7 +38,7 @@ public class TimeScript : MonoBehaviour
 			minutes = Mathf.Floor (TimerVal / 60);
 			seconds = (TimerVal % 60f);
 			if (!Stop) {
-				TimerText.text = (string.Format ("{0:00}:{1:00}", minutes, seconds)).ToString ();
+				TimerText.text = string.Format ("{0:00}:{1:00}", minutes, seconds);
 			}
 		} else {
 			if (!Stop) {
