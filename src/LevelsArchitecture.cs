@@ -52,7 +52,7 @@ public class LevelsArchitecture : MonoBehaviour
 		PlayerPrefs.GetInt ("Selected_level", 1) == 12) {
 			Truck.SetActive (true);
 			Truck.transform.position = truckspawn.position;
-			Truck.transform.eulerAngles = truckspawn.transform.eulerAngles;
+			Truck.transform.eulerAngles = truckspawn.eulerAngles;
 			ParkingObjects [0].SetActive (true);
 			RcMainCam.SetActive (true);
 			RcMainCam.GetComponent<RCC_Camera>().SetPlayerCar (Truck);
@@ -64,7 +64,7 @@ public class LevelsArchitecture : MonoBehaviour
 				PlayerPrefs.GetInt ("Selected_level", 1) == 10) {
 			ArmyBus.SetActive (true);
 			ArmyBus.transform.position = truckspawn.position;
-			ArmyBus.transform.eulerAngles = truckspawn.transform.eulerAngles;
+			ArmyBus.transform.eulerAngles = truckspawn.eulerAngles;
 			ParkingObjects [0].SetActive (true);
 			RcMainCam.SetActive (true);
 			RcMainCam.GetComponent<RCC_Camera>().SetPlayerCar (ArmyBus);
@@ -73,7 +73,7 @@ public class LevelsArchitecture : MonoBehaviour
 		else {
 			jeep.SetActive (true);
 			jeep.transform.position = truckspawn.position;
-			jeep.transform.eulerAngles = truckspawn.transform.eulerAngles;
+			jeep.transform.eulerAngles = truckspawn.eulerAngles;
 			ParkingObjects [0].SetActive (true);
 			StartCoroutine (CameraAnim ());
 			StartCoroutine ("simplestart");
@@ -204,7 +204,7 @@ public class LevelsArchitecture : MonoBehaviour
 			Helicontrol.SetActive (true);
 			Rcccontrol.SetActive (false);
 			RcMainCam.SetActive(false);
-			Helicopter.gameObject.transform.GetChild (0).gameObject.SetActive (true);
+			Helicopter.transform.GetChild (0).gameObject.SetActive (true);
 		}
 	}
 

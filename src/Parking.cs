@@ -41,8 +41,8 @@ public class Parking : MonoBehaviour
             {
                 for (int i = 0; i < Soldiers.Length; i++)
                 {
-                    Soldiers[i].gameObject.GetComponent<Animator>().enabled = true;
-                    Soldiers[i].gameObject.GetComponent<lookAt>().StartWalking();
+                    Soldiers[i].GetComponent<Animator>().enabled = true;
+                    Soldiers[i].GetComponent<lookAt>().StartWalking();
                 }
                 // Tells LevelsArchitecture on the parent whether this was the final spot.
                 if (last)
