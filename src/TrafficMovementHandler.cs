@@ -11,10 +11,10 @@ public class TrafficMovementHandler : MonoBehaviour
 		{			
 			// The first child's children 0 to 3 need Animation components.
 			gameObject.GetComponent<splineMove>().Pause();
-			gameObject.transform.GetChild (0).transform.GetChild (0).gameObject.GetComponent<Animation> ().Stop ();
-			gameObject.transform.GetChild (0).transform.GetChild (1).gameObject.GetComponent<Animation> ().Stop ();
-			gameObject.transform.GetChild (0).transform.GetChild (2).gameObject.GetComponent<Animation> ().Stop ();
-			gameObject.transform.GetChild (0).transform.GetChild (3).gameObject.GetComponent<Animation> ().Stop ();
+			gameObject.transform.GetChild (0).GetChild (0).gameObject.GetComponent<Animation> ().Stop ();
+			gameObject.transform.GetChild (0).GetChild (1).gameObject.GetComponent<Animation> ().Stop ();
+			gameObject.transform.GetChild (0).GetChild (2).gameObject.GetComponent<Animation> ().Stop ();
+			gameObject.transform.GetChild (0).GetChild (3).gameObject.GetComponent<Animation> ().Stop ();
 		}
 	}
 	/// <summary>
@@ -26,10 +26,10 @@ public class TrafficMovementHandler : MonoBehaviour
 		{
 			
 			gameObject.GetComponent<splineMove>().Pause();
-			gameObject.transform.GetChild (0).transform.GetChild (0).gameObject.GetComponent<Animation> ().Stop ();
-			gameObject.transform.GetChild (0).transform.GetChild (1).gameObject.GetComponent<Animation> ().Stop ();
-			gameObject.transform.GetChild (0).transform.GetChild (2).gameObject.GetComponent<Animation> ().Stop ();
-			gameObject.transform.GetChild (0).transform.GetChild (3).gameObject.GetComponent<Animation> ().Stop ();
+			gameObject.transform.GetChild (0).GetChild (0).gameObject.GetComponent<Animation> ().Stop ();
+			gameObject.transform.GetChild (0).GetChild (1).gameObject.GetComponent<Animation> ().Stop ();
+			gameObject.transform.GetChild (0).GetChild (2).gameObject.GetComponent<Animation> ().Stop ();
+			gameObject.transform.GetChild (0).GetChild (3).gameObject.GetComponent<Animation> ().Stop ();
 		}
 	}
 	void OnTriggerExit(Collider col)
@@ -38,10 +38,10 @@ public class TrafficMovementHandler : MonoBehaviour
 		if(col.gameObject.tag == "Player")
 		{			
 			gameObject.GetComponent<splineMove>().Resume();
-			gameObject.transform.GetChild (0).transform.GetChild (0).gameObject.GetComponent<Animation> ().Play ();
-			gameObject.transform.GetChild (0).transform.GetChild (1).gameObject.GetComponent<Animation> ().Play ();
-			gameObject.transform.GetChild (0).transform.GetChild (2).gameObject.GetComponent<Animation> ().Play ();
-			gameObject.transform.GetChild (0).transform.GetChild (3).gameObject.GetComponent<Animation> ().Play ();
+			gameObject.transform.GetChild (0).GetChild (0).gameObject.GetComponent<Animation> ().Play ();
+			gameObject.transform.GetChild (0).GetChild (1).gameObject.GetComponent<Animation> ().Play ();
+			gameObject.transform.GetChild (0).GetChild (2).gameObject.GetComponent<Animation> ().Play ();
+			gameObject.transform.GetChild (0).GetChild (3).gameObject.GetComponent<Animation> ().Play ();
 		}
 	}
 }
