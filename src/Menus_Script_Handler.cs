@@ -12,7 +12,7 @@ public class Menus_Script_Handler : MonoBehaviour, IGSSInAppPurchases
     public GameObject unlockAllButton;
     public GameObject[] level;
     public int playerPrefUnlockValue;
-    Color aplhaValue;
+    Color alphaValue;
     Image img;
     public soundManagerGamePlay soundManagerGamePlayhandler;
     public AudioSource ButtonClick;

@@ -5,13 +5,13 @@ using UnityEngine;
 /// frame, so the speed depends on frame rate.
 /// </summary>
 public class rotatingyaxis : MonoBehaviour {
-	float x;
+	float yAngle;
 	void Start()
 	{
 		
 	}
 	void Update() {
-		transform.eulerAngles = new Vector3(270, x, 0);
-		x++;
+		transform.eulerAngles = new Vector3(270, yAngle, 0);
+		yAngle++;
 	}
 }
