@@ -89,12 +89,10 @@ public class Menus_Script_Handler : MonoBehaviour, IGSSInAppPurchases
         // here.
         if (Input.GetKeyDown(KeyCode.Escape))
         {
+            if (main_menu_screen.activeSelf)
             {
-                if (main_menu_screen.activeSelf)
-                {
 
-                    ConsoliPELDERIXUtills.showExitAd();
-                }
+                ConsoliPELDERIXUtills.showExitAd();
             }
         }
     }
