@@ -27,9 +27,10 @@ public class LevelTimer_System : MonoBehaviour {
 	
 	directionalLight.GetComponent<Light>().intensity -= factor_ForIntensity;
 	}
-			directionalLight.transform.Rotate(Time.deltaTime/dividingFactor,0,0);
+			float turn = Time.deltaTime/dividingFactor;
+			directionalLight.transform.Rotate(turn,0,0);
 	// Within one frame's turn of 90, as eulerAngles.x folds back below 90 once the sun passes it.
-	if(directionalLight.transform.eulerAngles.x >= 90 - Time.deltaTime/dividingFactor){
+	if(directionalLight.transform.eulerAngles.x >= 90 - turn){
 	toggle_sunlight = true;
 	}
 	}
